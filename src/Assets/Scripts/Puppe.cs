@@ -43,7 +43,7 @@ public class Puppe : MonoBehaviour {
 			}
 		}else{
 			if(isActive){
-				if(Input.GetButton("用") && myObject.renderer.isVisible){
+				if(Input.GetButton("使用") && myObject.renderer.isVisible){
 					myAudio.Play();
 					drawText = true;
 					geistKI.GoToBonus = true;

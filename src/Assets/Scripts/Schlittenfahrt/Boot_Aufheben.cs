@@ -82,7 +82,7 @@ public class Boot_Aufheben : MonoBehaviour
 				}
 			}
 		}
-		else if(isActive && Input.GetButton("Use") && myObject.renderer.isVisible)
+		else if(isActive && Input.GetButton("使用") && myObject.renderer.isVisible)
 		{
 			myAudio.Play();
 			drawText = true;

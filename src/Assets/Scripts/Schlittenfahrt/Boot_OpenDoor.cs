@@ -22,7 +22,7 @@ public class Boot_OpenDoor : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(isActive && !isOpen && Input.GetButton("Use"))
+		if(isActive && !isOpen && Input.GetButton("使用"))
 		{
 			isActive = false;
 			if(bootBase.Key)
