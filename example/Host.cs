@@ -48,8 +48,7 @@ public class Host
 			case "add":
 				Type type = typeof(Menu).Assembly.GetType(w[1]);
 				if(type == null || !typeof(MonoBehaviour).IsAssignableFrom(type)) return "unknown script " + w[1] + "\n";
-				Add(type, w.Length > 2 ? w[2] : w[1]);
-				return "added " + (w.Length > 2 ? w[2] : w[1]) + "\n";
+				return "added " + Add(type, w.Length > 2 ? w[2] : w[1]).name + "\n";
 			case "set":
 				string[] path = w[1].Split('.');
 				object owner = Resolve(path, path.Length - 1);
@@ -71,8 +70,7 @@ public class Host
 				Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));
 				return "";
 			case "click":
-				string[] xy = (w[1] + " " + (w.Length > 2 ? w[2] : "")).Split(' ');
-				GUI.click = new Vector3(Number(xy[0]), Number(xy[1]), 0);
+				GUI.click = new Vector3(Number(w[1]), Number(w[2]), 0);
 				return "";
 			case "enter":
 			case "exit":
@@ -138,9 +136,10 @@ public class Host
 		Input.keysDown.Clear();
 	}
 
+	// destroying an object destroys its scripts
 	static bool Live(MonoBehaviour script)
 	{
-		return script && script.gameObject && script.enabled;
+		return script && script.enabled;
 	}
 
 	static void Call(MonoBehaviour script, string name)
