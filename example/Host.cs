@@ -19,7 +19,7 @@ public class Host
 	readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 	readonly GUISkin defaultSkin = new GUISkin();
 
-	public bool Quit { get; private set; }
+	public bool Quit { get { return Application.quitting; } }
 
 	// a new run of the game
 	public Host()
@@ -109,7 +109,6 @@ public class Host
 			started.Clear();
 			Application.levelToLoad = null;
 		}
-		Quit = Application.quitting;
 		return shown.Length > 0 ? shown.ToString() : "(nothing shown)\n";
 	}
 
