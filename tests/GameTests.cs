@@ -85,6 +85,9 @@ public class GameTests
 		Assert.Equal(10f, PlayerPrefs.GetFloat("灵敏度"));
 		Play("click 500 275", "run 0.04", "click 350 425", "run");
 		Assert.Equal("100", Get("Menu.jp.W"));
+		// the height slider to its top, then the size to its largest: the stick is pulled back onto the screen
+		Play("click 699 260", "run", "click 699 100", "run");
+		Assert.Equal("325.313", Get("Menu.jp.Y"));
 		OpenMenu("Menu2");
 		Assert.Equal("112.5", Get("Menu2.jp.W"));
 	}

@@ -355,7 +355,7 @@ public class Menu : MonoBehaviour {
 		}
 		if (jp.X<jp.W){jp.X = jp.W;}
 		if (jp.Y<jp.W){jp.Y = jp.W;}
-		if (Screen.height-jp.Y > Screen.height-jp.W){jp.Y = Screen.height-jp.W;}
+		if (jp.Y > Screen.height-jp.W){jp.Y = Screen.height-jp.W;}
 
 
 		stickColor.a = jp.A;
